@@ -71,6 +71,7 @@ namespace Translator
 
         public const int WhoYouAreComparatorInt = 11001;
         public const string ClueVersion = "9.1.";
+        public const string NetworkServerPortString = "%PORT%";
         public static int AppTypeOfStart = 0;
         public static int AppTypeOfStart2 = 0;
         public static cMyTimer ApplicationLifeTime = new cMyTimer();
