@@ -1,0 +1,5 @@
+namespace Translator
+{
+    // The button sets of mMessageBox.
+    public enum ButtonChoice { OkOnly, YesNo, YesNoCancel, RetryCancel }
+}
