@@ -71,7 +71,7 @@ namespace Translator
 
             bool aR = DoStuff_NoTaskBar();
 
-            atb.SetProgressState(this.Handle, TBPF.NOPROGRESS);
+            if (!IsDisposed) atb.SetProgressState(this.Handle, TBPF.NOPROGRESS);
 
             return aR;
         }
