@@ -15,7 +15,7 @@ namespace Translator
         }
 
         public static fTcpListenerTester MYTcpListenerTester;
-        public static sToWrite[] ToWrite = new sToWrite[0];
+        public static sToWrite[] ToWrite;
         public static int ToWrite_n = -1;
 
         public static void MYTcpListenerTesterCreate()
