@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -75,22 +76,46 @@ namespace Translator.Tests
             Assert.True(f.IsDisposed);
         }
 
-        [Fact]
-        public void ClientCheck_AsksForTheServerThenReportsThatItIsNotThere()
+        static fTest RunClientCheck(string server)
         {
             fTest f = new fTest(true);
             UI.WhenShown<fHost>(h => true, h =>
             {
-                h.IpTextBox.Text = "nosuchserver";
+                h.IpTextBox.Text = server;
                 h.AcceptButton.PerformClick();
             });
 
             ClickSetup(f);
+            return f;
+        }
+
+        [Fact]
+        public void ClientCheck_ReportsAMissingServerAndConnectsToOneThatIsThere()
+        {
+            fTest f = RunClientCheck("nosuchserver");
 
             string shown = Scratch.Read(csSpecialF.Clue_Error_Desktop_txt);
             Assert.Contains(@"Does not exist: \\nosuchserver", shown);
             Assert.Contains("Server not running!", shown);
             Assert.True(f.IsDisposed);
+
+            // Here a folder named like the share stands in for it.
+            string host = @"\\" + Dns.GetHostName();
+            Directory.CreateDirectory(Path.Combine(host, "cClueContent"));
+            TcpListener server = new TcpListener(IPAddress.Any, csOtherStuff.NetworkServerPort);
+            server.Start();
+            try
+            {
+                f = RunClientCheck(Dns.GetHostName());
+
+                Assert.Equal(new[] { 0, 1 }, UI.Find<CheckedListBox>(f, "checkedListBox1").CheckedIndices.Cast<int>());
+                Assert.True(UI.Find<Button>(f, "button1").Enabled);
+            }
+            finally
+            {
+                server.Stop();
+                Directory.Delete(host, true);
+            }
         }
 
         [Fact]

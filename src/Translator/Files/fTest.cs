@@ -347,7 +347,7 @@ namespace Translator
             aConncHost = aConncHost.Replace(@"\\", string.Empty);
             aConncHost = aConncHost.Replace("cClueContent", string.Empty);
             aConncHost = aConncHost.Replace(cShared.cClueContentOriginalDirectoryName, string.Empty);
-            return aConncHost;
+            return aConncHost.Trim('\\', '/');
         }
 
         private string Test_GetRootDirectory()
