@@ -13,7 +13,7 @@ namespace Translator
             new cCultureManager().RunApplication();
             fTest f = new fTest(csOtherStuff.IMACLIENT);
             csMessageBoxx.FormClue = f;
-            Application.Run(f);
+            f.ShowDialog();
         }
     }
 }
