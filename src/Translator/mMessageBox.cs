@@ -191,8 +191,8 @@ namespace Translator
                 }
 
 
-                this.Top = -s.WorkingArea.Top + (s.Bounds.Height - this.Height) / 2 + s.WorkingArea.Top;
-                this.Left = -s.WorkingArea.Left + (s.Bounds.Width - this.Width) / 2 + s.WorkingArea.Left;
+                this.Top = s.Bounds.Top + (s.Bounds.Height - this.Height) / 2;
+                this.Left = s.Bounds.Left + (s.Bounds.Width - this.Width) / 2;
             }
         }
 
@@ -210,18 +210,18 @@ namespace Translator
                 case ButtonChoice.YesNoCancel:
                     cmdOK.DialogResult = DialogResult.Yes;
                     cmdYes.Enabled = true;
-                    cmdRetry.Visible = true;
+                    cmdNo.Visible = true;
 
-                    cmdRetry.Left = (cmdNo.Left + cmdNo.Width) + 6;
+                    cmdNo.Left = (cmdYes.Left + cmdYes.Width) + 6;
 
-                    while (cmdRetry.Left + cmdRetry.Width + cmdOK.Left > this.Width)
+                    while (cmdNo.Left + cmdNo.Width + cmdOK.Left > this.Width)
                     {
                         cmdOK.Left -= 6;
                         cmdYes.Left -= 6;
-                        cmdRetry.Left -= 6;
+                        cmdNo.Left -= 6;
                     }
 
-                    this.MinimumSize = new Size(cmdRetry.Left + cmdRetry.Width + 12, this.MinimumSize.Height);
+                    this.MinimumSize = new Size(cmdNo.Left + cmdNo.Width + 12, this.MinimumSize.Height);
 
 
                     break;

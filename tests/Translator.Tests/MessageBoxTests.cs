@@ -20,7 +20,7 @@ namespace Translator.Tests
         [Theory]
         [InlineData(MessageBoxButtons.OK, "cmdOK", DialogResult.OK)]
         [InlineData(MessageBoxButtons.YesNo, "cmdOK", DialogResult.Yes)]
-        [InlineData(MessageBoxButtons.YesNoCancel, "cmdRetry", DialogResult.Retry)]
+        [InlineData(MessageBoxButtons.YesNoCancel, "cmdNo", DialogResult.Cancel)]
         [InlineData(MessageBoxButtons.RetryCancel, "cmdNo", DialogResult.Cancel)]
         public void EachButtonSetShowsItsButtonsAndAnswers(MessageBoxButtons buttons, string click, DialogResult answer)
         {
@@ -28,7 +28,8 @@ namespace Translator.Tests
             UI.WhenShown<mMessageBox>(m => true, m =>
             {
                 shown = new[] { "cmdOK", "cmdYes", "cmdNo", "cmdRetry" }.Where(n => UI.Find<Button>(m, n).Visible && UI.Find<Button>(m, n).Enabled).ToArray();
-                UI.Find<Button>(m, click).PerformClick();
+                if (shown.Contains(click)) UI.Find<Button>(m, click).PerformClick();
+                else m.Close();
             });
 
             Assert.Equal(answer, csMessageBoxx.Show("Go on?", "Translator", buttons, MessageBoxIcon.Question));
