@@ -13,8 +13,7 @@ namespace Translator
         {
             get
             {
-                DateTime n = DateTime.Now;
-                Random r = new Random(n.Second + n.Millisecond + n.Hour + n.Day);
+                Random r = new Random(Guid.NewGuid().GetHashCode());
                 return Convert.ToString(Convert.ToInt64(r.NextDouble() * 9999999));
             }
         }

@@ -78,6 +78,17 @@ namespace Translator.Tests
         }
 
         [Fact]
+        public void NumericGuid_GivesANewNumberEachRead()
+        {
+            cNumericGuid g = new cNumericGuid();
+            string[] ids = new string[20];
+            for (int i = 0; i < ids.Length; i++) ids[i] = g.StringNumericGuid;
+
+            Assert.Equal(ids.Length, new System.Collections.Generic.HashSet<string>(ids).Count);
+            Assert.All(ids, id => Assert.InRange(long.Parse(id), 0, 9999999));
+        }
+
+        [Fact]
         public void TcpClient_TakesTheGivenTimeoutOverTheShortOne()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
