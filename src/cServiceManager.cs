@@ -13,7 +13,7 @@ namespace Translator
     public class cServiceManager : IDisposable
     {
         System.Timers.Timer t;
-        [DllImport("user32.dll", EntryPoint = "ExitWindowsEx")]
+        [DllImport("user32.dll", EntryPoint = "ExitWindowsEx", SetLastError = true)]
         static extern int ExitWindowsEx(int p0, int p1);//restart
 
         System.Windows.Forms.Timer forms_timer = new System.Windows.Forms.Timer();
@@ -46,10 +46,10 @@ namespace Translator
             {
                 isKillTimerStarted = true;
                 forms_timer.Interval = 5000;
-                forms_timer.Enabled = true;
                 forms_timer.Tick += 
                     new EventHandler(this.forms_timer_Tick);
             }
+            forms_timer.Enabled = true;
         }
         void forms_timer_Tick(object sender, EventArgs e)
         {
@@ -88,6 +88,7 @@ namespace Translator
             Exception e = new Exception();
             StopService2Methods_OnlycClueLicenceServiceHelper();
             StopService2Methods_OnlycClueLicenceService();
+            csOtherStuff.Waiting_form = true;
             new Thread(new ThreadStart(ShowWaitingForm)).Start();
             if (IsInstalled_p(ServiceName))
             {
@@ -241,7 +242,7 @@ namespace Translator
                                 {
                                     try
                                     {//EWX_REBOOT | EWX_FORCE
-                                        ExitWindowsEx(6, 0);
+                                        if (ExitWindowsEx(6, 0) == 0) throw new System.ComponentModel.Win32Exception();
                                     }
                                     catch (Exception e)
                                     {
@@ -421,8 +422,8 @@ namespace Translator
                 pathMyEx = Path.Combine(pathMyEx, TamperGuard.be(-883098595));
                 ProcessStartInfo startInfo = new ProcessStartInfo(pathMyEx, arguments);
                 startInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                if (WaitForExit_) Process.Start(startInfo).WaitForExit();
-                else Process.Start(startInfo);
+                using (Process pr = Process.Start(startInfo))
+                    if (WaitForExit_) pr.WaitForExit();
             }
             catch (Exception e)
             {
@@ -431,7 +432,6 @@ namespace Translator
         }
         void ShowWaitingForm()
         {
-            csOtherStuff.Waiting_form = true;
             new cCultureManager().RunApplication();
             fWaiting f = new fWaiting();
             try
@@ -467,6 +467,7 @@ namespace Translator
 
             if (ok)
             {
+                csOtherStuff.Waiting_form = true;
                 new Thread(new ThreadStart(ShowWaitingForm)).Start();
             }
             try
