@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace Translator
@@ -5,11 +6,11 @@ namespace Translator
     public static class cSendMessage
     {
         [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        public static extern int SendMessage(int hWnd, uint Msg, long wParam, long lParam);
+        public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
 
         public static void CloseWindow(int iHandle)
         {
-            SendMessage(iHandle, 0x0010, 0, 0);
+            SendMessage(new IntPtr(iHandle), 0x0010, IntPtr.Zero, IntPtr.Zero);
         }
     }
 }
