@@ -13,6 +13,7 @@ namespace Translator
         public DialogResult resu = System.Windows.Forms.DialogResult.No;
 
         bool Stop = true;
+        TcpListener server;
 
         public fTcpListenerTester()
         {
@@ -80,7 +81,7 @@ namespace Translator
                   + ":" + csOtherStuff.NetworkServerPort
                   );
 
-                TcpListener server = new TcpListener(IPAddress.Any, csOtherStuff.NetworkServerPort);
+                server = new TcpListener(IPAddress.Any, csOtherStuff.NetworkServerPort);
                 server.ExclusiveAddressUse = true;
 
                 #endregion
@@ -132,7 +133,7 @@ namespace Translator
                 WriteThread("Listener crashed :( " + exc.Message);
             }
 
-            if (socket != null && socket.Connected)
+            if (socket != null)
             {
                 try
                 {
@@ -152,12 +153,13 @@ namespace Translator
 
         private void WriteThread(string stringus)
         {
-            cTcpListenerTesterStaticFN.ToWrite[cTcpListenerTesterStaticFN.ToWrite_n += 1] = new cTcpListenerTesterStaticFN.sToWrite(stringus);
+            cTcpListenerTesterStaticFN.ToWrite[System.Threading.Interlocked.Increment(ref cTcpListenerTesterStaticFN.ToWrite_n)] = new cTcpListenerTesterStaticFN.sToWrite(stringus);
         }
 
         private void fTcpListenerTester_FormClosed(object sender, FormClosedEventArgs e)
         {
             Stop = false;
+            if (server != null) server.Stop();
         }
 
         private void fTcpListenerTester_Load(object sender, EventArgs e)
