@@ -670,12 +670,12 @@ namespace Translator
             {
                 retVal = true;
             }
-            else if (s1.Length >= 4)
+            else if (s1 != null && s2 != null)
             {
                 s1 = s1.Replace(TamperGuard.be(-883097672), String.Empty);
                 s2 = s2.Replace(TamperGuard.be(-883097672), String.Empty);
 
-                retVal = ((s1.Substring(2, 2) + s1.Substring(0, 2)) ==
+                retVal = s1.Length >= 4 && s2.Length >= 4 && ((s1.Substring(2, 2) + s1.Substring(0, 2)) ==
                           s2.Substring(0, 4));
             }
 
@@ -850,6 +850,7 @@ namespace Translator
                     Process.GetProcessesByName(Path.GetFileNameWithoutExtension(csSpecialF.System_Windows_Forms_Application_ExecutablePath));
                 if (pr != null && pr.Length > 0)
                 {
+                    Array.Sort(pr, (a, b) => a.SessionId.CompareTo(b.SessionId));
                     for (int i = 0; i < pr.Length; i++)
                     {
                         if (pr[i].SessionId == p)
@@ -1098,6 +1099,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
                                 catch
                                 {
                                 }
+                                g2.Close();
 
                                 if (Ads != null && Ads != string.Empty && Ads.IndexOf(
                                     TamperGuard.be(-883099062),
@@ -1117,6 +1119,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
                 catch 
                 {
                 }
+                g.Close();
             }
         }
 
@@ -1139,6 +1142,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
                 DelRegUninstallPatch(ref rkRoot, TamperGuard.be(-883101275));
                 DelRegUninstallPatch(ref rkRoot, TamperGuard.be(-883101291));
                 DelRegUninstallPatch(ref rkRoot, TamperGuard.be(-883101304));
+                rkRoot.Close();
             }
             catch
             {
@@ -1177,6 +1181,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
                     string hss = TamperGuard.be(-883101214);
                     RegistryKey rk = Registry.LocalMachine.OpenSubKey(hss);
                     retVal = Convert.ToString(rk.GetValue(TamperGuard.be(-883101663)));
+                    rk.Close();
                 }
                 catch
                 {
@@ -1201,6 +1206,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
 
                     rk.SetValue(TamperGuard.be(-883101663),
                         value);
+                    rk.Close();
                 }
                 catch
                 {
