@@ -19,7 +19,8 @@ namespace Translator
         {
             TcpClient client = new TcpClient();
             ApplyTimeouts(ref client, Timeout_,h,p);
-            client.Connect(h,p);
+            try { client.Connect(h,p); }
+            catch { client.Close(); throw; }
             return client;
         }
         static void ApplyTimeouts(ref TcpClient client, int Timeout_, string h, int p)

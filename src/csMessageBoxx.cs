@@ -37,7 +37,7 @@ namespace Translator
         {
             DialogResult r = DialogResult.None;
             LogCallStack();
-            if (csOtherStuff.VerboseMode) r = Show(text_, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            if (!OnlyIfVerboseModeOn || csOtherStuff.VerboseMode) r = Show(text_, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return r;
         }
         public static DialogResult Show(int Timer_, string text_)

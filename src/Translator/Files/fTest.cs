@@ -214,6 +214,7 @@ namespace Translator
 
                     if (anServiceManager.GetServiceStatus(anServiceManager.ServiceName) == ServiceControllerStatus.Running)
                     {
+                        anServiceManager.Dispose();
                         break;
                     }
 
@@ -224,6 +225,7 @@ namespace Translator
                     }
                     catch (System.Exception exc)
                     {
+                        anServiceManager.Dispose();
                         csMessageBoxx.Show("Application Server didn't start. " + exc.Message, "Translator", MessageBoxButtons.OK, MessageBoxIcon.Information, true, string.Empty, false);
                         return false;
                     }
