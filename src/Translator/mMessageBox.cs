@@ -92,22 +92,22 @@ namespace Translator
             switch (icon_)
             {
                 case MessageBoxIcon.Hand:
-                    PictureBox1.Image = ResourceStrings.Stop_32x32();
+                    PictureBox1.Image = Properties.Resources.Stop_32x32;
                     break;
                 case MessageBoxIcon.Exclamation:
-                    PictureBox1.Image = ResourceStrings.Warning_32x32();
+                    PictureBox1.Image = Properties.Resources.Warning_32x32;
                     break;
                 case MessageBoxIcon.Asterisk:
-                    PictureBox1.Image = ResourceStrings.Info_32x32();
+                    PictureBox1.Image = Properties.Resources.Info_32x32;
                     break;
                 case MessageBoxIcon.None:
-                    PictureBox1.Image = ResourceStrings.Info_32x32();
+                    PictureBox1.Image = Properties.Resources.Info_32x32;
                     break;
                 case MessageBoxIcon.Question:
-                    PictureBox1.Image = ResourceStrings.Help_32x32();
+                    PictureBox1.Image = Properties.Resources.Help_32x32;
                     break;
                 default:
-                    PictureBox1.Image = ResourceStrings.Info_32x32();
+                    PictureBox1.Image = Properties.Resources.Info_32x32;
                     break;
             }
         }
@@ -272,7 +272,7 @@ namespace Translator
             // 
             resources.ApplyResources(this.cmdOK, "cmdOK");
             this.cmdOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.cmdOK.Image = ResourceStrings.Apply_16x16();
+            this.cmdOK.Image = Properties.Resources.Apply_16x16;
             this.cmdOK.Name = "cmdOK";
             this.cmdOK.Click += new System.EventHandler(this.MCancel);
             // 
@@ -280,7 +280,7 @@ namespace Translator
             // 
             resources.ApplyResources(this.cmdYes, "cmdYes");
             this.cmdYes.DialogResult = System.Windows.Forms.DialogResult.No;
-            this.cmdYes.Image = ResourceStrings.No_16x16();
+            this.cmdYes.Image = Properties.Resources.No_16x16;
             this.cmdYes.Name = "cmdYes";
             this.cmdYes.Click += new System.EventHandler(this.MCancel);
             // 
@@ -288,7 +288,7 @@ namespace Translator
             // 
             resources.ApplyResources(this.cmdNo, "cmdNo");
             this.cmdNo.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdNo.Image = ResourceStrings.Cancel_16x16();
+            this.cmdNo.Image = Properties.Resources.Cancel_16x16;
             this.cmdNo.Name = "cmdNo";
             this.cmdNo.Click += new System.EventHandler(this.MCancel);
             // 
@@ -296,7 +296,7 @@ namespace Translator
             // 
             resources.ApplyResources(this.cmdRetry, "cmdRetry");
             this.cmdRetry.DialogResult = System.Windows.Forms.DialogResult.Retry;
-            this.cmdRetry.Image = ResourceStrings.Redo_16x16();
+            this.cmdRetry.Image = Properties.Resources.Redo_16x16;
             this.cmdRetry.Name = "cmdRetry";
             this.cmdRetry.Click += new System.EventHandler(this.MCancel);
             // 
