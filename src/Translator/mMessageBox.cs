@@ -4,10 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
-
-
-using System.Windows.Forms;
-using System.Drawing;
 using System.Security.Principal;
 using System.Runtime.InteropServices;
 
@@ -18,8 +14,8 @@ namespace Translator
         #region "Variable"
         private Label lblInfo;
         private Button cmdOK;
-        private Button cmdYes;
         private Button cmdNo;
+        private Button cmdCancel;
         private Button cmdRetry;
         private PictureBox PictureBox1;
 
@@ -201,41 +197,41 @@ namespace Translator
             switch (b_)
             {
                 case ButtonChoice.OkOnly:
-                    cmdYes.Enabled = false;
+                    cmdNo.Enabled = false;
                     break;
                 case ButtonChoice.YesNo:
                     cmdOK.DialogResult = DialogResult.Yes;
-                    cmdYes.Enabled = true;
+                    cmdNo.Enabled = true;
                     break;
                 case ButtonChoice.YesNoCancel:
                     cmdOK.DialogResult = DialogResult.Yes;
-                    cmdYes.Enabled = true;
-                    cmdNo.Visible = true;
+                    cmdNo.Enabled = true;
+                    cmdCancel.Visible = true;
 
-                    cmdNo.Left = (cmdYes.Left + cmdYes.Width) + 6;
+                    cmdCancel.Left = (cmdNo.Left + cmdNo.Width) + 6;
 
-                    while (cmdNo.Left + cmdNo.Width + cmdOK.Left > this.Width)
+                    while (cmdCancel.Left + cmdCancel.Width + cmdOK.Left > this.Width)
                     {
                         cmdOK.Left -= 6;
-                        cmdYes.Left -= 6;
                         cmdNo.Left -= 6;
+                        cmdCancel.Left -= 6;
                     }
 
-                    this.MinimumSize = new Size(cmdNo.Left + cmdNo.Width + 12, this.MinimumSize.Height);
+                    this.MinimumSize = new Size(cmdCancel.Left + cmdCancel.Width + 12, this.MinimumSize.Height);
 
 
                     break;
                 case ButtonChoice.RetryCancel:
-                    cmdYes.Visible = false;
+                    cmdNo.Visible = false;
                     cmdOK.Visible = false;
 
-                    cmdNo.Visible = true;
+                    cmdCancel.Visible = true;
                     cmdRetry.Visible = true;
 
 
                     break;
                 default:
-                    cmdYes.Enabled = false;
+                    cmdNo.Enabled = false;
                     break;
             }
         }
@@ -247,8 +243,8 @@ namespace Translator
             this.PictureBox1 = new System.Windows.Forms.PictureBox();
             this.lblInfo = new System.Windows.Forms.Label();
             this.cmdOK = new System.Windows.Forms.Button();
-            this.cmdYes = new System.Windows.Forms.Button();
             this.cmdNo = new System.Windows.Forms.Button();
+            this.cmdCancel = new System.Windows.Forms.Button();
             this.cmdRetry = new System.Windows.Forms.Button();
             this.tmrClose = new System.Windows.Forms.Timer(this.components);
             this.tmrSeconds = new System.Windows.Forms.Timer(this.components);
@@ -276,21 +272,21 @@ namespace Translator
             this.cmdOK.Name = "cmdOK";
             this.cmdOK.Click += new System.EventHandler(this.MCancel);
             // 
-            // cmdYes
-            // 
-            resources.ApplyResources(this.cmdYes, "cmdYes");
-            this.cmdYes.DialogResult = System.Windows.Forms.DialogResult.No;
-            this.cmdYes.Image = Properties.Resources.No_16x16;
-            this.cmdYes.Name = "cmdYes";
-            this.cmdYes.Click += new System.EventHandler(this.MCancel);
-            // 
             // cmdNo
             // 
             resources.ApplyResources(this.cmdNo, "cmdNo");
-            this.cmdNo.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdNo.Image = Properties.Resources.Cancel_16x16;
+            this.cmdNo.DialogResult = System.Windows.Forms.DialogResult.No;
+            this.cmdNo.Image = Properties.Resources.No_16x16;
             this.cmdNo.Name = "cmdNo";
             this.cmdNo.Click += new System.EventHandler(this.MCancel);
+            // 
+            // cmdCancel
+            // 
+            resources.ApplyResources(this.cmdCancel, "cmdCancel");
+            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cmdCancel.Image = Properties.Resources.Cancel_16x16;
+            this.cmdCancel.Name = "cmdCancel";
+            this.cmdCancel.Click += new System.EventHandler(this.MCancel);
             // 
             // cmdRetry
             // 
@@ -335,8 +331,8 @@ namespace Translator
             this.Controls.Add(this.cbSnoozeTime);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.cmdRetry);
+            this.Controls.Add(this.cmdCancel);
             this.Controls.Add(this.cmdNo);
-            this.Controls.Add(this.cmdYes);
             this.Controls.Add(this.cmdOK);
             this.Controls.Add(this.lblInfo);
             this.Controls.Add(this.PictureBox1);

@@ -20,14 +20,14 @@ namespace Translator.Tests
         [Theory]
         [InlineData(MessageBoxButtons.OK, "cmdOK", DialogResult.OK)]
         [InlineData(MessageBoxButtons.YesNo, "cmdOK", DialogResult.Yes)]
-        [InlineData(MessageBoxButtons.YesNoCancel, "cmdNo", DialogResult.Cancel)]
-        [InlineData(MessageBoxButtons.RetryCancel, "cmdNo", DialogResult.Cancel)]
+        [InlineData(MessageBoxButtons.YesNoCancel, "cmdCancel", DialogResult.Cancel)]
+        [InlineData(MessageBoxButtons.RetryCancel, "cmdCancel", DialogResult.Cancel)]
         public void EachButtonSetShowsItsButtonsAndAnswers(MessageBoxButtons buttons, string click, DialogResult answer)
         {
             string[] shown = null;
             UI.WhenShown<mMessageBox>(m => true, m =>
             {
-                shown = new[] { "cmdOK", "cmdYes", "cmdNo", "cmdRetry" }.Where(n => UI.Find<Button>(m, n).Visible && UI.Find<Button>(m, n).Enabled).ToArray();
+                shown = new[] { "cmdOK", "cmdNo", "cmdCancel", "cmdRetry" }.Where(n => UI.Find<Button>(m, n).Visible && UI.Find<Button>(m, n).Enabled).ToArray();
                 if (shown.Contains(click)) UI.Find<Button>(m, click).PerformClick();
                 else m.Close();
             });
