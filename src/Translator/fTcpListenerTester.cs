@@ -12,7 +12,7 @@ namespace Translator
     {
         public DialogResult resu = System.Windows.Forms.DialogResult.No;
 
-        bool Stop = true;
+        bool Running = true;
         TcpListener server;
 
         public fTcpListenerTester()
@@ -36,9 +36,9 @@ namespace Translator
                       , Dns.GetHostName()
                       );
 
-                bool aIgnoreFormTopMost = true;
+                bool anOnlyIfVerboseModeOn = true;
                 csMessageBoxx.Show(
-                  aIgnoreFormTopMost
+                  anOnlyIfVerboseModeOn
                   , "Trying to connect: " + Dns.GetHostName()
                   + ":" + csOtherStuff.NetworkServerPort
                   + ". " + "Connected: " + tclient.Connected                      
@@ -53,10 +53,10 @@ namespace Translator
 
                 if (tclient.Connected)
                 {
-                    using (Stream used = tclient.GetStream())
+                    using (Stream stream = tclient.GetStream())
                     {
-                        used.WriteByte(4);
-                        used.Close();
+                        stream.WriteByte(4);
+                        stream.Close();
                     }
                 }
 
@@ -88,11 +88,11 @@ namespace Translator
                 server.Start();
                 TryTcp();
                 WriteThread("Started.");
-                while (Stop)
+                while (Running)
                 {
                     try
                     {
-                        WriteThread(server.AcceptSocket());
+                        ReceiveFromSocket(server.AcceptSocket());
                     }
                     catch (System.Exception exc)
                     {
@@ -106,10 +106,10 @@ namespace Translator
                 WriteThread(exc.Message);
             }
 
-            Stop = false;
+            Running = false;
         }
 
-        private void WriteThread(System.Net.Sockets.Socket socket)
+        private void ReceiveFromSocket(System.Net.Sockets.Socket socket)
         {
             try
             {
@@ -148,17 +148,17 @@ namespace Translator
 
             }
 
-            Stop = false; // exit!
+            Running = false; // exit!
         }
 
-        private void WriteThread(string stringus)
+        private void WriteThread(string text)
         {
-            cTcpListenerTesterStaticFN.ToWrite[System.Threading.Interlocked.Increment(ref cTcpListenerTesterStaticFN.ToWrite_n)] = new cTcpListenerTesterStaticFN.sToWrite(stringus);
+            cTcpListenerTesterStaticFN.ToWrite[System.Threading.Interlocked.Increment(ref cTcpListenerTesterStaticFN.ToWrite_n)] = new cTcpListenerTesterStaticFN.sToWrite(text);
         }
 
         private void fTcpListenerTester_FormClosed(object sender, FormClosedEventArgs e)
         {
-            Stop = false;
+            Running = false;
             if (server != null) server.Stop();
         }
 
@@ -170,7 +170,7 @@ namespace Translator
             System.Threading.Thread aThread1 = new System.Threading.Thread(DoTCPServerThread);
             aThread1.Start();
 
-            while (Stop)
+            while (Running)
             {
                 Application.DoEvents();
             }
