@@ -62,21 +62,21 @@ namespace Translator
             Application.DoEvents();
         }
 
-        private bool DoStuff()
+        private bool RunSetupCheck()
         {
 
             Win7Taskbar atb = new Win7Taskbar();
             atb.SetProgressState(this.Handle, TBPF.INDETERMINATE);
             Application.DoEvents();
 
-            bool aR = DoStuff_NoTaskBar();
+            bool aR = RunSetupCheck_NoTaskBar();
 
             if (!IsDisposed) atb.SetProgressState(this.Handle, TBPF.NOPROGRESS);
 
             return aR;
         }
 
-        private bool DoStuff_NoTaskBar()
+        private bool RunSetupCheck_NoTaskBar()
         {
 
 
@@ -229,7 +229,7 @@ namespace Translator
                         csMessageBoxx.Show("Application Server didn't start. " + exc.Message, "Translator", MessageBoxButtons.OK, MessageBoxIcon.Information, true, string.Empty, false);
                         return false;
                     }
-                } while (1 > 0);
+                } while (true);
 
                 StartsF(StartsF() + 1);
 
@@ -311,8 +311,8 @@ namespace Translator
                                         , aConncHost
                                         );
 
-                bool aIgnoreFormTopMost = true;
-                csMessageBoxx.Show(aIgnoreFormTopMost
+                bool anOnlyIfVerboseModeOn = true;
+                csMessageBoxx.Show(anOnlyIfVerboseModeOn
                     , "Trying to connect: "
                       + aConncHost
                       + ":" + csOtherStuff.NetworkServerPort
@@ -381,11 +381,11 @@ namespace Translator
 
                     #region check
                     {
-                        string ajneIP = System.IO.Path.Combine(RootDirectory, cShared.cClueContentOriginalDirectoryName);
+                        string anOriginalIP = System.IO.Path.Combine(RootDirectory, cShared.cClueContentOriginalDirectoryName);
                         string anotherIP = System.IO.Path.Combine(RootDirectory, "cClueContent");
-                        if (System.IO.Directory.Exists(ajneIP) == true)
+                        if (System.IO.Directory.Exists(anOriginalIP) == true)
                         {
-                            RootDirectory = ajneIP;
+                            RootDirectory = anOriginalIP;
                         }
                         else if (System.IO.Directory.Exists(anotherIP) == true)
                         {
@@ -393,7 +393,7 @@ namespace Translator
                         }
                         else
                         {
-                            csMessageBoxx.Show("Does not exist: " + ajneIP + "\n or: " + anotherIP);
+                            csMessageBoxx.Show("Does not exist: " + anOriginalIP + "\n or: " + anotherIP);
                             RootDirectory = string.Empty;
                         }
                     }
@@ -410,7 +410,7 @@ namespace Translator
             this.Text = "Please wait...";
             button2.Enabled = false;
             Application.DoEvents();
-            if (DoStuff() == true)
+            if (RunSetupCheck() == true)
                 button2.Enabled = true;
             this.Text = "Translator";
 
