@@ -1053,7 +1053,7 @@ namespace Translator
             DelReg_Unistall_BadFormatedKeys();
         }
 
-        private static RegistryKey DelReg_Unistall_BadFormatedKeys_XXXX(string k)
+        private static RegistryKey DelReg_Unistall_BadFormatedKeys_OpenKey(string k)
         {
             RegistryKey rr = null;
             try
@@ -1078,7 +1078,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
         private static void DelReg_Unistall_BadFormatedKeys()
         {
             string k = TamperGuard.be(-883098027);
-            var g = DelReg_Unistall_BadFormatedKeys_XXXX(k);
+            var g = DelReg_Unistall_BadFormatedKeys_OpenKey(k);
             if (g != null)
             {
                 try
@@ -1088,7 +1088,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
                     {
                         for (int i = 0; i < c.Length; i++)
                         {
-                            var g2 = DelReg_Unistall_BadFormatedKeys_XXXX(k + c[i]);
+                            var g2 = DelReg_Unistall_BadFormatedKeys_OpenKey(k + c[i]);
                             if (g2 != null)
                             {
                                 string Ads = string.Empty;
