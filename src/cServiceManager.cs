@@ -3,7 +3,6 @@ using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using Translator;
 using System.ServiceProcess;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -85,7 +84,6 @@ namespace Translator
         public void StartServiceSC_cClueLicenceService() { StartServiceSC_cClueLicenceService(string.Empty); }
         public void StopService2Methods_AND_StartServiceSC_cClueLicenceService(string par)
         {
-            Exception e = new Exception();
             StopService2Methods_OnlycClueLicenceServiceHelper();
             StopService2Methods_OnlycClueLicenceService();
             csOtherStuff.Waiting_form = true;

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Drawing;
-using Translator;
 using System.Windows.Forms;
 
 namespace Translator

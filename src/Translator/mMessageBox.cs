@@ -171,7 +171,7 @@ namespace Translator
 
                 heinf = Math.Min(Convert.ToInt32(hi), 530);
 
-                this.Width = Convert.ToInt32(we + 72);
+                this.Width = we + 72;
 
                 this.Height = heinf + 70 + 32; // 32 Höhe des Buttons
 
