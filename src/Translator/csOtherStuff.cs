@@ -1245,7 +1245,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
             {
 
                 Thread t =
-                    new Thread(new ParameterizedThreadStart(StartExe2));
+                    new Thread(new ParameterizedThreadStart(StartExeThread));
                 t.Start(new object[] { exe, param });
             }
             catch (Exception e)
@@ -1273,7 +1273,7 @@ RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.Regis
             }
         }
 
-        private static void StartExe2(object p)
+        private static void StartExeThread(object p)
         {
             try
             {
